@@ -1,0 +1,160 @@
+using System;
+using Framework.Library.Struct;
+using Framework.Library;
+using Framework.Model.ControllerInterface;
+using Framework.Library.Enum;
+using System.Runtime.CompilerServices;
+
+namespace Framework.Utility.CommonFunctions
+{
+    public class Int15_WMI : Int15Interface
+    {
+        readonly IINT15Ctrl Int15RemoteController;
+
+        private event OBRPushedEventHandler OBROnOBRPushedEvent;
+        public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
+
+        public void GetWMIInstance()
+        {
+            Int15RemoteController.GetInt15Instance();
+        }
+
+        #region Remote calling
+
+        #region Serial/Parallel
+        public byte[] GetSerPortState(int indOfSerPort)
+        {
+            byte[] portState = new byte[2];
+            return portState;
+        }
+
+        public int GetParPortState(int indOfParPort)
+        {
+            int state = 0;
+            return state;
+        }
+        #endregion
+
+        #region Password
+        public bool EnDisablePassword(bool bEnable, PasswordType PasswordType)
+        {
+            return false;
+        }
+
+        public bool CheckPasswordExistence(PasswordType PasswordType)
+        {
+            bool bPwdExist = false;
+            bPwdExist = Int15RemoteController.CheckPasswordExistence(PasswordType);
+            return bPwdExist;
+        }
+
+        public bool SetPassword(PasswordType PasswordType, string strPassword)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        public bool CheckPassword(PasswordType PasswordType, string strPassword)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        public bool RemoveBIOSPassword(PasswordType PasswordType)
+        {
+            return true;
+        }
+        #endregion
+
+        #region Boot Device
+        /// <summary>
+        /// Get boot sequence
+        /// </summary>
+        /// <returns>array of Boot sequence ID</returns>
+        public int[] GetBootSequence()
+        {
+            return Int15RemoteController.GetBootSequence();
+            
+        }
+
+        /// <summary>
+        /// Set boot sequence
+        /// </summary>
+        /// <param name="aryBootSequence">array of Boot sequence ID</param>
+        /// <returns>Sucess or not</returns>
+        public bool SetBootSequence(int[] aryBootSequence)
+        {
+            return Int15RemoteController.SetBootSequence(aryBootSequence);
+        }
+        #endregion
+
+        #region Other Common functions
+        /// <summary>
+        /// Get Asset Tag String
+        /// </summary>
+        /// <returns>Asset Tag String</returns>
+        public string GetAssetTag()
+        {
+            string assetTag = "";
+            return assetTag;
+        }
+
+        /// <summary>
+        /// Set Asset Tag
+        /// </summary>
+        /// <param name="AssetTag">String to set</param>
+        /// <returns></returns>
+        public bool SetAssetTag(string AssetTag)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        /// <summary>
+        /// Get FastBoot info
+        /// </summary>
+        /// <returns>true: FastBoot is enabled. false: FastBoot is disabled.</returns>
+        public bool GetFastBootStatus()
+        {
+            return Int15RemoteController.GetFastBootStatus();
+        }
+
+        /// <summary>
+        /// Set FastBoot Enable/Disable info
+        /// </summary>
+        /// <param name="FastBootStatus">
+        /// true: FastBoot is enabled. false: FastBoot is disabled.
+        /// </param>
+        /// <returns></returns>
+        public bool SetFastBootStatus(bool FastBootStatus)
+        {
+            return Int15RemoteController.SetFastBootStatus(FastBootStatus);
+        }
+
+        public bool GetD2DEnableStatus()
+        {
+            return Int15RemoteController.GetD2DEnableStatus();
+        }
+
+        #endregion
+        #endregion
+
+        #region OBR Actions
+        public bool EnableOBREvent(bool bEnable)
+        {
+            return Int15RemoteController.EnableOBREvent(bEnable);
+        }
+
+        public int GetOBRState()
+        {
+            int state = 0x0;
+            return state;
+        }
+
+        public void ClearOBRState()
+        {
+            return;
+        }
+        #endregion
+    }
+}

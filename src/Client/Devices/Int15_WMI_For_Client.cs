@@ -1,0 +1,157 @@
+using System;
+using Framework.Library.Struct;
+using Framework.Library;
+using Framework.Model.ControllerInterface;
+using Framework.Library.Enum;
+using System.Runtime.CompilerServices;
+
+namespace Framework.Utility.CommonFunctions
+{
+    public class Int15_WMI_For_Client : Int15Interface
+    {
+        private event OBRPushedEventHandler OBROnOBRPushedEvent;
+        public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
+
+        public void GetWMIInstance()
+        {
+        }
+
+        #region Remote calling
+
+        #region Serial/Parallel
+        public byte[] GetSerPortState(int indOfSerPort)
+        {
+            byte[] portState = new byte[2];
+            return portState;
+        }
+
+        public int GetParPortState(int indOfParPort)
+        {
+            int state = 0;
+            return state;
+        }
+        #endregion
+
+        #region Password
+        public bool EnDisablePassword(bool bEnable, PasswordType PasswordType)
+        {
+            return false;
+        }
+
+        public bool CheckPasswordExistence(PasswordType PasswordType)
+        {
+            bool bPwdExist = false;
+            return bPwdExist;
+        }
+
+        public bool SetPassword(PasswordType PasswordType, string strPassword)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        public bool CheckPassword(PasswordType PasswordType, string strPassword)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        public bool RemoveBIOSPassword(PasswordType PasswordType)
+        {
+            return true;
+        }
+        #endregion
+
+        #region Boot Device
+        /// <summary>
+        /// Get boot sequence
+        /// </summary>
+        /// <returns>array of Boot sequence ID</returns>
+        public int[] GetBootSequence()
+        {
+            return null;
+
+        }
+
+        /// <summary>
+        /// Set boot sequence
+        /// </summary>
+        /// <param name="aryBootSequence">array of Boot sequence ID</param>
+        /// <returns>Sucess or not</returns>
+        public bool SetBootSequence(int[] aryBootSequence)
+        {
+            return false;
+        }
+        #endregion
+
+        #region Other Common functions
+        /// <summary>
+        /// Get Asset Tag String
+        /// </summary>
+        /// <returns>Asset Tag String</returns>
+        public string GetAssetTag()
+        {
+            string assetTag = "";
+            return assetTag;
+        }
+
+        /// <summary>
+        /// Set Asset Tag
+        /// </summary>
+        /// <param name="AssetTag">String to set</param>
+        /// <returns></returns>
+        public bool SetAssetTag(string AssetTag)
+        {
+            bool bRet = false;
+            return bRet;
+        }
+
+        /// <summary>
+        /// Get FastBoot info
+        /// </summary>
+        /// <returns>true: FastBoot is enabled. false: FastBoot is disabled.</returns>
+        public bool GetFastBootStatus()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Set FastBoot Enable/Disable info
+        /// </summary>
+        /// <param name="FastBootStatus">
+        /// true: FastBoot is enabled. false: FastBoot is disabled.
+        /// </param>
+        /// <returns></returns>
+        public bool SetFastBootStatus(bool FastBootStatus)
+        {
+            return false;
+        }
+
+        public bool GetD2DEnableStatus()
+        {
+            return false;
+        }
+
+        #endregion
+        #endregion
+
+        #region OBR Actions
+        public bool EnableOBREvent(bool bEnable)
+        {
+            return false;
+        }
+
+        public int GetOBRState()
+        {
+            int state = 2;
+            return state;
+        }
+
+        public void ClearOBRState()
+        {
+            return;
+        }
+        #endregion
+
+    }
+}

@@ -39,7 +39,7 @@ namespace Framework.Utility.CommonFunctions
                 byte portState = System.Runtime.InteropServices.Marshal.ReadByte(portStatePtr, 0);
                 if ((portState & 0x01) != 0)
                 {
-                    if ((portState & 0x02) == 1)
+                    if ((portState & 0x02) != 0)
                     {
                         state = 0x01;
                     }
@@ -285,7 +285,6 @@ namespace Framework.Utility.CommonFunctions
 
         public int GetOBRState()
         {
-            OBRPollingTimer.Enabled = false;
             int state = Int15.GetOBRState();
             if (state == 1)
             {

@@ -95,5 +95,28 @@ namespace Framework.Utility.CommonFunctions.Tests
                 Assert.Equal(0, bios.GetOBRState());
             }
         }
+
+        [Fact]
+        public void WMIForwardsToTheServiceSide()
+        {
+            Int15Interface wmi = new Utility_Int15_Lib().GetInt15Funcs(Utility_Int15_Lib.CallFrom.WMI);
+            Int15Interface client = Client();
+            ((Int15_WMI)wmi).GetWMIInstance();
+            Assert.True(wmi.SetBootSequence(new[] { 2, 4 }));
+            Assert.Equal(new[] { 2, 4 }, client.GetBootSequence());
+            Assert.Equal(new[] { 2, 4 }, wmi.GetBootSequence());
+            Assert.True(wmi.SetFastBootStatus(true));
+            Assert.True(client.GetFastBootStatus());
+            client.SetFastBootStatus(false);
+            Assert.False(wmi.GetFastBootStatus());
+            Assert.True(wmi.GetD2DEnableStatus());
+            client.SetPassword(PasswordType.Administrator, "s3cret");
+            Assert.True(wmi.CheckPasswordExistence(PasswordType.Administrator));
+            client.RemoveBIOSPassword(PasswordType.Administrator);
+            Assert.False(wmi.CheckPasswordExistence(PasswordType.Administrator));
+            SetOBRState64(2);
+            Assert.False(wmi.EnableOBREvent(true));
+            SetOBRState64(0);
+        }
     }
 }

@@ -7,13 +7,18 @@ using System.Runtime.CompilerServices;
 
 namespace Framework.Utility.CommonFunctions
 {
-    public class Int15_64 : Int15Interface
+    public class Int15_64 : Int15Interface, IINT15Ctrl
     {
         #region Variables for OBR
         private System.Timers.Timer OBRPollingTimer = null;
         private event OBRPushedEventHandler OBROnOBRPushedEvent;
         public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
         #endregion
+
+        public Int15Interface GetInt15Instance()
+        {
+            return this;
+        }
 
         #region Serial/Parallel
         public byte[] GetSerPortState(int indOfSerPort)

@@ -9,7 +9,7 @@ namespace Framework.Utility.CommonFunctions
 {
     public class Int15_WMI : Int15Interface
     {
-        readonly IINT15Ctrl Int15RemoteController;
+        readonly IINT15Ctrl Int15RemoteController = (IINT15Ctrl)new Utility_Int15_Lib().GetInt15Funcs(Utility_Int15_Lib.CallFrom.Service);
 
         private event OBRPushedEventHandler OBROnOBRPushedEvent;
         public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }

@@ -74,6 +74,8 @@ namespace Framework.Utility.CommonFunctions.Tests
             SetOBRState64(2);
             Assert.Equal(2, bios.GetOBRState());
             Assert.False(bios.EnableOBREvent(true));
+            Assert.True(bios.EnableOBREvent(false));
+            Assert.True(new Int15_32().EnableOBREvent(false));
             SetOBRState64(0);
         }
 

@@ -45,6 +45,7 @@ namespace Framework.Utility.CommonFunctions.Tests
                 Assert.True(Utility_Config_Lib.Exist(ap, scope, "Theme"));
                 Utility_Config_Lib.Remove(ap, scope, "Theme");
                 Assert.False(Utility_Config_Lib.Exist(ap, scope, "Theme"));
+                Utility_Config_Lib.Remove(ap, scope, "Theme");
                 Assert.True(Utility_Config_Lib.Exist(ap, scope, "Size"));
             }
             finally

@@ -21,19 +21,26 @@ namespace Framework.Utility.CommonFunctions.Tests
         }
 
         [Theory]
-        [InlineData(ProcessRunType.System)]
-        [InlineData(ProcessRunType.User)]
-        public void ExecuteProcessStartsTheProgram(ProcessRunType runType)
+        [InlineData(ProcessRunType.System, "/usr/bin/touch")]
+        [InlineData(ProcessRunType.User, "/usr/bin/touch")]
+        [InlineData(ProcessRunType.System, "eattouch")]
+        public void ExecuteProcessStartsTheProgram(ProcessRunType runType, string program)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            // A bare name is started from the working directory
+            string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            File.Copy("/usr/bin/touch", Path.Combine(directory, "eattouch"));
             Utility_Process_Lib.ExecuteProcess(runType, new ProcessParam
             {
-                FileName = "/usr/bin/touch",
+                FileName = program,
                 Arguments = file,
-                WorkingDirectory = Path.GetTempPath(),
+                WorkingDirectory = directory,
+                Verbs = new[] { "open" },
             });
             Assert.True(WaitFor(() => File.Exists(file)));
             File.Delete(file);
+            Directory.Delete(directory, true);
         }
 
         [Fact]

@@ -178,7 +178,7 @@ namespace Framework.Utility.CommonFunctions
             }
             if (m_RegKeyParent != null)
             {
-                m_RegKeyParent.DeleteValue(VariableName);
+                m_RegKeyParent.DeleteValue(VariableName, false);
                 m_RegKeyParent.Close();
             }
         }

@@ -40,7 +40,7 @@ namespace Framework.Utility.CommonFunctions
 
             if (startInfo.Verbs != null && startInfo.Verbs.Length != 0)
             {
-                for (int i = 0; i < startInfo.Verbs.Length; i++)
+                for (int i = 0; i < startInfo.Verbs.Length && i < psInfo.Verbs.Length; i++)
                 {
                     psInfo.Verbs[i] = startInfo.Verbs[i];
                 }
@@ -57,8 +57,8 @@ namespace Framework.Utility.CommonFunctions
                 {
                     if (RunType == ProcessRunType.System)
                     {
-                        string[] s = startInfo.FileName.Split('\\');
-                        if (s.Length == 0)
+                        string[] s = startInfo.FileName.Split('\\', '/');
+                        if (s.Length == 1)
                         {
                             if (startInfo.WorkingDirectory.EndsWith("\\"))
                             {

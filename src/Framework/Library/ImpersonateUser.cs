@@ -1,3 +1,8 @@
+/*
+ * Plain stand-in: starting a process in the signed-in user's session takes the Windows host's session and
+ * token services (a user token handed to CreateProcessAsUser), which can't be had here; it starts the
+ * process under the caller's own identity.
+ */
 using System;
 using System.Diagnostics;
 using System.Security.Principal;

@@ -273,7 +273,10 @@ namespace Framework.Utility.CommonFunctions
             }
             else//Stop listen to OBR Event.
             {
-                OBRPollingTimer.Enabled = false;
+                if (OBRPollingTimer != null)
+                {
+                    OBRPollingTimer.Enabled = false;
+                }
                 return true;
 
             }

@@ -3,7 +3,6 @@ using Framework.Library;
 using Int15 = Framework.Library.Int15Wrapper.INT15_32;
 using Framework.Model.ControllerInterface;
 using Framework.Library.Enum;
-using System.Runtime.CompilerServices;
 
 namespace Framework.Utility.CommonFunctions
 {
@@ -11,8 +10,7 @@ namespace Framework.Utility.CommonFunctions
     {
         #region Variables for OBR
         private System.Timers.Timer OBRPollingTimer = null;
-        private event OBRPushedEventHandler OBROnOBRPushedEvent;
-        public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
+        public event OBRPushedEventHandler OnOBRPushedEvent;
         #endregion
 
         public Int15Interface GetInt15Instance()
@@ -286,7 +284,7 @@ namespace Framework.Utility.CommonFunctions
         {
             if (GetOBRState() == 1) //1: Button is pressed
             {
-                OBROnOBRPushedEvent();
+                OnOBRPushedEvent();
 
                 Int15.ClearOBRState();
             }

@@ -3,7 +3,6 @@ using Framework.Library.Struct;
 using Framework.Library;
 using Framework.Model.ControllerInterface;
 using Framework.Library.Enum;
-using System.Runtime.CompilerServices;
 
 namespace Framework.Utility.CommonFunctions
 {
@@ -11,8 +10,7 @@ namespace Framework.Utility.CommonFunctions
     {
         readonly IINT15Ctrl Int15RemoteController = (IINT15Ctrl)new Utility_Int15_Lib().GetInt15Funcs(Utility_Int15_Lib.CallFrom.Service);
 
-        private event OBRPushedEventHandler OBROnOBRPushedEvent;
-        public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
+        public event OBRPushedEventHandler OnOBRPushedEvent;
 
         public void GetWMIInstance()
         {

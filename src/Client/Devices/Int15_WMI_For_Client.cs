@@ -3,14 +3,12 @@ using Framework.Library.Struct;
 using Framework.Library;
 using Framework.Model.ControllerInterface;
 using Framework.Library.Enum;
-using System.Runtime.CompilerServices;
 
 namespace Framework.Utility.CommonFunctions
 {
     public class Int15_WMI_For_Client : Int15Interface
     {
-        private event OBRPushedEventHandler OBROnOBRPushedEvent;
-        public event OBRPushedEventHandler OnOBRPushedEvent { [MethodImpl(MethodImplOptions.Synchronized)]add { this.OBROnOBRPushedEvent += value; } [MethodImpl(MethodImplOptions.Synchronized)]remove { this.OBROnOBRPushedEvent -= value; } }
+        public event OBRPushedEventHandler OnOBRPushedEvent;
 
         public void GetWMIInstance()
         {

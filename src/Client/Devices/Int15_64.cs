@@ -70,11 +70,11 @@ namespace Framework.Utility.CommonFunctions
             bool bPwdExist;
             if (PasswordType == PasswordType.Administrator)
             {
-                bPwdExist = Int15.IsBIOSPasswordExist((BIOSUserLevel)0);
+                bPwdExist = Int15.IsBIOSPasswordExist(BIOSUserLevel.Administrator);
             }
             else
             {
-                bPwdExist = Int15.IsBIOSPasswordExist((BIOSUserLevel)1);
+                bPwdExist = Int15.IsBIOSPasswordExist(BIOSUserLevel.User);
             }
             return bPwdExist;
         }
@@ -84,11 +84,11 @@ namespace Framework.Utility.CommonFunctions
             BIOSUserLevel UserLevel;
             if (PasswordType == PasswordType.Administrator)
             {
-                UserLevel = (BIOSUserLevel)0;
+                UserLevel = BIOSUserLevel.Administrator;
             }
             else
             {
-                UserLevel = (BIOSUserLevel)1;
+                UserLevel = BIOSUserLevel.User;
             }
             bool bRet = Int15.SetBIOSPassword(UserLevel, strPassword.ToCharArray());
             return bRet;
@@ -99,11 +99,11 @@ namespace Framework.Utility.CommonFunctions
             BIOSUserLevel UserLevel;
             if (PasswordType == PasswordType.Administrator)
             {
-                UserLevel = (BIOSUserLevel)0;
+                UserLevel = BIOSUserLevel.Administrator;
             }
             else
             {
-                UserLevel = (BIOSUserLevel)1;
+                UserLevel = BIOSUserLevel.User;
             }
             return Int15.CheckBIOSPassword(UserLevel, strPassword.ToCharArray());
         }
@@ -113,11 +113,11 @@ namespace Framework.Utility.CommonFunctions
             BIOSUserLevel UserLevel;
             if (PasswordType == PasswordType.Administrator)
             {
-                UserLevel = (BIOSUserLevel)0;
+                UserLevel = BIOSUserLevel.Administrator;
             }
             else
             {
-                UserLevel = (BIOSUserLevel)1;
+                UserLevel = BIOSUserLevel.User;
             }
             return Int15.RemoveBIOSPassword(UserLevel);
         }

@@ -90,8 +90,7 @@ namespace Framework.Utility.CommonFunctions
             {
                 UserLevel = BIOSUserLevel.User;
             }
-            bool bRet = Int15.SetBIOSPassword(UserLevel, strPassword.ToCharArray());
-            return bRet;
+            return Int15.SetBIOSPassword(UserLevel, strPassword.ToCharArray());
         }
 
         public bool CheckPassword(PasswordType PasswordType, string strPassword)
@@ -159,7 +158,7 @@ namespace Framework.Utility.CommonFunctions
 
                 for (int i = 0; i < index; i++)
                 {
-                    bootSeq[i] = System.Convert.ToInt32(System.Runtime.InteropServices.Marshal.ReadByte(bootSeqInfoPtr, i));
+                    bootSeq[i] = System.Runtime.InteropServices.Marshal.ReadByte(bootSeqInfoPtr, i);
                 }
                 return bootSeq;
             }
@@ -176,7 +175,6 @@ namespace Framework.Utility.CommonFunctions
         /// <returns>Sucess or not</returns>
         public bool SetBootSequence(int[] aryBootSequence)
         {
-            bool setBootSeq;
             int aryLength = aryBootSequence.Length;
             byte[] aryBootSeq = new byte[aryLength];
 
@@ -185,8 +183,7 @@ namespace Framework.Utility.CommonFunctions
                 aryBootSeq[i] = System.Convert.ToByte(aryBootSequence[i]);
             }
             aryLength = aryBootSequence.Length;
-            setBootSeq = Int15.SetBootSequenceNB(aryBootSeq, aryLength);
-            return setBootSeq;
+            return Int15.SetBootSequenceNB(aryBootSeq, aryLength);
         }
         #endregion
 
@@ -213,8 +210,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns></returns>
         public bool SetAssetTag(string AssetTag)
         {
-            bool bRet = Int15.SetAssetTag(AssetTag.ToCharArray());
-            return bRet;
+            return Int15.SetAssetTag(AssetTag.ToCharArray());
         }
 
         /// <summary>

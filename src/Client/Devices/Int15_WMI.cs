@@ -22,14 +22,12 @@ namespace Framework.Utility.CommonFunctions
         #region Serial/Parallel
         public byte[] GetSerPortState(int indOfSerPort)
         {
-            byte[] portState = new byte[2];
-            return portState;
+            return new byte[2];
         }
 
         public int GetParPortState(int indOfParPort)
         {
-            int state = 0;
-            return state;
+            return 0;
         }
         #endregion
 
@@ -41,21 +39,17 @@ namespace Framework.Utility.CommonFunctions
 
         public bool CheckPasswordExistence(PasswordType PasswordType)
         {
-            bool bPwdExist = false;
-            bPwdExist = Int15RemoteController.CheckPasswordExistence(PasswordType);
-            return bPwdExist;
+            return Int15RemoteController.CheckPasswordExistence(PasswordType);
         }
 
         public bool SetPassword(PasswordType PasswordType, string strPassword)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         public bool CheckPassword(PasswordType PasswordType, string strPassword)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         public bool RemoveBIOSPassword(PasswordType PasswordType)
@@ -93,8 +87,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns>Asset Tag String</returns>
         public string GetAssetTag()
         {
-            string assetTag = "";
-            return assetTag;
+            return "";
         }
 
         /// <summary>
@@ -104,8 +97,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns></returns>
         public bool SetAssetTag(string AssetTag)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         /// <summary>
@@ -145,8 +137,7 @@ namespace Framework.Utility.CommonFunctions
 
         public int GetOBRState()
         {
-            int state = 0x0;
-            return state;
+            return 0x0;
         }
 
         public void ClearOBRState()

@@ -19,14 +19,12 @@ namespace Framework.Utility.CommonFunctions
         #region Serial/Parallel
         public byte[] GetSerPortState(int indOfSerPort)
         {
-            byte[] portState = new byte[2];
-            return portState;
+            return new byte[2];
         }
 
         public int GetParPortState(int indOfParPort)
         {
-            int state = 0;
-            return state;
+            return 0;
         }
         #endregion
 
@@ -38,20 +36,17 @@ namespace Framework.Utility.CommonFunctions
 
         public bool CheckPasswordExistence(PasswordType PasswordType)
         {
-            bool bPwdExist = false;
-            return bPwdExist;
+            return false;
         }
 
         public bool SetPassword(PasswordType PasswordType, string strPassword)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         public bool CheckPassword(PasswordType PasswordType, string strPassword)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         public bool RemoveBIOSPassword(PasswordType PasswordType)
@@ -89,8 +84,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns>Asset Tag String</returns>
         public string GetAssetTag()
         {
-            string assetTag = "";
-            return assetTag;
+            return "";
         }
 
         /// <summary>
@@ -100,8 +94,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns></returns>
         public bool SetAssetTag(string AssetTag)
         {
-            bool bRet = false;
-            return bRet;
+            return false;
         }
 
         /// <summary>
@@ -141,8 +134,7 @@ namespace Framework.Utility.CommonFunctions
 
         public int GetOBRState()
         {
-            int state = 2;
-            return state;
+            return 2;
         }
 
         public void ClearOBRState()

@@ -24,7 +24,7 @@ namespace Framework.Utility.CommonFunctions
         {
             RegistryKey m_RegKeyParent = null;
 
-            Framework.Library.Struct.ConfigurationValue CfgVal = new Framework.Library.Struct.ConfigurationValue();
+            ConfigurationValue CfgVal = new ConfigurationValue();
             string strRegPath = ConfigRegPath + eAPName + @"\";
 
             if (GlobalSetting == SettingScope.Local)
@@ -50,7 +50,7 @@ namespace Framework.Utility.CommonFunctions
 
                 for (int i = 0; i < nCount; i++)
                 {
-                    CfgVal = (Framework.Library.Struct.ConfigurationValue)aryParams[i];
+                    CfgVal = (ConfigurationValue)aryParams[i];
                     m_RegKeyParent.SetValue(CfgVal.Name, CfgVal.Value);
                 }
 
@@ -72,7 +72,7 @@ namespace Framework.Utility.CommonFunctions
         /// <returns>string of Value </returns>
         public static ArrayList Read(string eAPName, SettingScope GlobalSetting, string VariableName)
         {
-            Framework.Library.Struct.ConfigurationValue Value = new Framework.Library.Struct.ConfigurationValue();
+            ConfigurationValue Value = new ConfigurationValue();
             ArrayList CfgValues = new ArrayList();
 
             RegistryKey m_RegKeyParent = null;
@@ -187,7 +187,7 @@ namespace Framework.Utility.CommonFunctions
 
     public class Utility_Registry_Lib
     {
-        public Microsoft.Win32.RegistryKey OpenSubKey(Framework.Library.Enum.RegistryRoot regRoot, string name, bool writeable)
+        public RegistryKey OpenSubKey(RegistryRoot regRoot, string name, bool writeable)
         {
             RegistryKey rkey = null;
             switch (regRoot)
@@ -211,7 +211,7 @@ namespace Framework.Utility.CommonFunctions
             return rkey;
         }
 
-        public Microsoft.Win32.RegistryKey CreateSubKey(Framework.Library.Enum.RegistryRoot regRoot, string subkey)
+        public RegistryKey CreateSubKey(RegistryRoot regRoot, string subkey)
         {
             RegistryKey rkey = null;
             switch (regRoot)

@@ -105,14 +105,14 @@ namespace Framework.Utility.CommonFunctions
         /// <param name="ProcessName">Process Name</param>
         public static void KillProcess(String ProcessName)
         {
-            Process[] AssesmentModeProcess = Process.GetProcessesByName(ProcessName);
+            Process[] processes = Process.GetProcessesByName(ProcessName);
 
-            if (AssesmentModeProcess != null)
+            if (processes != null)
             {
-                if (AssesmentModeProcess.Length > 0)
+                if (processes.Length > 0)
                 {
-                    if (AssesmentModeProcess.GetLength(0) == 1)
-                        AssesmentModeProcess[0].Kill();
+                    if (processes.GetLength(0) == 1)
+                        processes[0].Kill();
                 }
             }
         }

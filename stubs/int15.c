@@ -24,9 +24,15 @@ void *GetParallelPortStatus(void)
     return &parallelPort;
 }
 
-int IsBIOSPasswordExist(int level)
+/* Static, so that the other build, when loaded in the same process, can't stand in for it */
+static int passwordExists(int level)
 {
     return (level == 0 || level == 1) && passwords[level][0] != 0;
+}
+
+int IsBIOSPasswordExist(int level)
+{
+    return passwordExists(level);
 }
 
 int SetBIOSPassword(int level, const char *password)
@@ -39,12 +45,12 @@ int SetBIOSPassword(int level, const char *password)
 
 int CheckBIOSPassword(int level, const char *password)
 {
-    return IsBIOSPasswordExist(level) && strcmp(passwords[level], password) == 0;
+    return passwordExists(level) && strcmp(passwords[level], password) == 0;
 }
 
 int RemoveBIOSPassword(int level)
 {
-    if (!IsBIOSPasswordExist(level))
+    if (!passwordExists(level))
         return 0;
     passwords[level][0] = 0;
     return 1;

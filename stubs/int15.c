@@ -24,15 +24,9 @@ void *GetParallelPortStatus(void)
     return &parallelPort;
 }
 
-/* Static, so that the other build, when loaded in the same process, can't stand in for it */
-static int passwordExists(int level)
-{
-    return (level == 0 || level == 1) && passwords[level][0] != 0;
-}
-
 int IsBIOSPasswordExist(int level)
 {
-    return passwordExists(level);
+    return (level == 0 || level == 1) && passwords[level][0] != 0;
 }
 
 int SetBIOSPassword(int level, const char *password)
@@ -45,12 +39,12 @@ int SetBIOSPassword(int level, const char *password)
 
 int CheckBIOSPassword(int level, const char *password)
 {
-    return passwordExists(level) && strcmp(passwords[level], password) == 0;
+    return IsBIOSPasswordExist(level) && strcmp(passwords[level], password) == 0;
 }
 
 int RemoveBIOSPassword(int level)
 {
-    if (!passwordExists(level))
+    if (!IsBIOSPasswordExist(level))
         return 0;
     passwords[level][0] = 0;
     return 1;
